@@ -16,6 +16,10 @@ public class ButtonMapChange : MonoBehaviour
         // index is an offset, so 1 advances to the next map. Progress is saved to slot 0 before
         // the scene changes.
         Game.current.currentMap += index;
+        // The furthest map reached unlocks the map selector and the gallery up to it.
+        if (Game.current.currentMap > Game.current.maximumMap)
+            Game.current.maximumMap = Game.current.currentMap;
+        Game.current.started = true;
         SaveLoad.SaveIndex(Game.current, 0);
 
         SceneInteractions.GoToSceneString(sceneName);
