@@ -64,13 +64,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (AudioSource a in Live<AudioSource>()) a.Advance(frameTime);
 
-            MouseEvents();
             foreach (MonoBehaviour b in Live<MonoBehaviour>())
                 if (!b.started && b.isActiveAndEnabled)
                 {
                     b.started = true;
                     Send(b, "Start");
                 }
+            MouseEvents();
             foreach (MonoBehaviour b in Live<MonoBehaviour>())
                 if (b.started && b.isActiveAndEnabled) Send(b, "Update");
             Resume(r => !(r.wait is WaitForEndOfFrame) && r.frame < frameCount && Time.time >= r.until);
