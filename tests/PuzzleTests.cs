@@ -221,6 +221,22 @@ public class PuzzleTests : SceneTest
     }
 
     [Fact]
+    public void OnAndroidOnlyATouchThatBeginsTurnsAPiece()
+    {
+        Application.platform = RuntimePlatform.Android;
+        Score(2);
+        RotatePiece piece = RotateBoard(1, out _)[0];
+        EngineLoop.RunFor(5.1f);
+
+        Input.SetTouches(new Touch { position = piece.transform.position, phase = TouchPhase.Moved });
+        EngineLoop.Frame();
+        Assert.False(piece.rotating);
+        Input.SetTouches(new Touch { position = piece.transform.position, phase = TouchPhase.Began });
+        EngineLoop.Frame();
+        Assert.True(piece.rotating);
+    }
+
+    [Fact]
     public void SlidePuzzleSwapsOnlyAPieceBesideTheGap()
     {
         BoardSlideFit board = Make<BoardSlideFit>("Board");

@@ -42,6 +42,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             Time.time = 0;
             Input.Reset();
+            Application.platform = RuntimePlatform.LinuxPlayer;
             quit = false;
             mouseOver = mousePressed = null;
         }
