@@ -38,6 +38,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) Object.Destroy(go);
+            components.Clear();
             routines.Clear();
             Time.timeScale = 1;
             Time.time = 0;
@@ -60,7 +61,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frameCount++;
-            Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (AudioSource a in Live<AudioSource>()) a.Advance(frameTime);
@@ -101,7 +101,6 @@ namespace UnityEngine
             {
                 if (mouseOver) mouseOver.SendMessage("OnMouseExit");
                 mouseOver = hit;
-                if (hit) hit.SendMessage("OnMouseEnter");
             }
             if (hit) hit.SendMessage("OnMouseOver");
             if (hit && Input.GetMouseButtonDown(0))
