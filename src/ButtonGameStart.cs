@@ -25,6 +25,7 @@ public class ButtonGameStart : MonoBehaviour
 
     void ContinueFunction()
     {
+        LoadSlotManager.instance.currentGameIndex = gameIndex;
         Game.current = SaveLoad.savedGames[gameIndex];
 
         // Started games go to the map selector. Others replay the game intro.

@@ -138,7 +138,7 @@ public class DragPiece : MonoBehaviour
                 touchHappening = true;
 
                 // Started by name, so renaming DragTarget stops drags without a compile error.
-                StartCoroutine("DragTarget", h.transform);
+                StartCoroutine("DragTarget");
 
                 break;
             }

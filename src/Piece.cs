@@ -37,10 +37,10 @@ public class Piece : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Colliders are off while paused so no drag or click can reach a piece.
+	/// Colliders are off while paused so no drag or click can reach a piece; a right piece stays off.
 	/// </summary>
 	void ColliderPauseUnpause(bool pause){
-		GetComponent<Collider2D>().enabled = !pause;
+		GetComponent<Collider2D>().enabled = !pause && !gotRight;
 	}
 
 	public void StartDrag(){

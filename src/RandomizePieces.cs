@@ -57,8 +57,8 @@ public class RandomizePieces : MonoBehaviour {
 		} 
 
 		int piecesPerColumn = children / columnTotal;
-		// Rows are spread evenly over positionYRange; with one row per column the divisor is zero.
-		float distanceY = (float)(positionYRange.y-positionYRange.x) / (float)(piecesPerColumn-1);
+		// Rows are spread evenly over positionYRange; one row per column stands at positionYRange.x.
+		float distanceY = (piecesPerColumn > 1) ? (float)(positionYRange.y-positionYRange.x) / (float)(piecesPerColumn-1) : 0;
 
 		int rowCount = 0;
 		int columnCount = 0;

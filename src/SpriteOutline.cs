@@ -3,8 +3,8 @@ using UnityEngine;
 [ExecuteInEditMode]
 public class SpriteOutline : MonoBehaviour {
     public Color color = Color.white;
-    [Range(0, 16)]
     public bool outline = false;
+    [Range(0, 16)]
     public float outlineWeight;
     SpriteRenderer spriteRenderer;
 

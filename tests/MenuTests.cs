@@ -104,10 +104,12 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void MapChangeKeepsProgressAndSavesSlotZero()
+    public void MapChangeKeepsProgressAndSavesTheLoadedSlot()
     {
-        SaveLoad.SaveIndex(new Game { existent = true, currentMap = 6 }, 1);
-        Game.current = new Game { existent = true, currentMap = 2, maximumMap = 2 };
+        SaveLoad.SaveIndex(new Game { existent = true, currentMap = 6 }, 0);
+        SaveLoad.SaveIndex(new Game { existent = true, started = true, currentMap = 2, maximumMap = 2 }, 1);
+        (ButtonGameStart[] start, _, _) = MainMenuScene();
+        Click(start[1]);
         ButtonMapChange next = OnButton<ButtonMapChange>();
         next.index = 1;
         next.sceneName = "Map 3";
@@ -118,9 +120,9 @@ public class MenuTests : SceneTest
 
         // A later start reads the same saves back.
         SaveLoad.Load();
-        Game saved = SaveLoad.savedGames[0];
+        Game saved = SaveLoad.savedGames[1];
         Assert.Equal((3, 3, true, true), (saved.currentMap, saved.maximumMap, saved.started, saved.existent));
-        Assert.Equal(6, SaveLoad.savedGames[1].currentMap);
+        Assert.Equal(6, SaveLoad.savedGames[0].currentMap);
         Assert.False(SaveLoad.savedGames[2].existent);
 
         // Going back a map keeps the furthest map reached.

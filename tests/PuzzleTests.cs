@@ -100,6 +100,9 @@ public class PuzzleTests : SceneTest
         Drag(pieces[0], slots[0]);
         Assert.Equal("EmptySlot", slots[1].tag);
         Assert.Equal(score.colorRight, sprite.color);
+        // A right piece stays fixed through a pause.
+        GameManager.instance.Pause();
+        GameManager.instance.Play();
         Assert.False(pieces[0].GetComponent<Collider2D>().enabled);
         Assert.Same(pieces[0].gotRightClip, SoundObject.instance.soundArray.Last().oneShotClip);
 
@@ -133,6 +136,7 @@ public class PuzzleTests : SceneTest
         Score(7);
         Piece[] traditional = DragPieces(7, PuzzleMode.AllPieces, PuzzleType.traditional);
         Piece[] tangram = DragPieces(4, PuzzleMode.AllPieces, PuzzleType.Tangram);
+        Piece[] oneRow = DragPieces(2, PuzzleMode.AllPieces, PuzzleType.Swap);
         EngineLoop.RunFor(5);
 
         // Seven pieces in four columns take two rows, each at its own place.
@@ -141,6 +145,7 @@ public class PuzzleTests : SceneTest
         Assert.All(places, v => Assert.Contains(v.y, new[] { -6f, 6f }));
         Assert.Equal(7, places.Distinct().Count());
         Assert.All(tangram, p => Assert.Contains(p.transform.position.x, new[] { -11f, 11f }));
+        Assert.All(oneRow, p => Assert.Equal(-6f, p.transform.position.y));
 
         // A traditional piece fitted right goes back to where it was before the layout.
         Slot slot = Board(1)[0];

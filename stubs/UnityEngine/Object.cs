@@ -193,10 +193,15 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartRoutine(this, routine);
 
-        // The value is passed only when the method takes one, as in the engine.
+        // As in the engine, a value given to a method that takes none is an error and starts nothing.
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             System.Reflection.MethodInfo m = EngineLoop.Find(GetType(), methodName);
+            if (value != null && m.GetParameters().Length == 0)
+            {
+                Console.Error.WriteLine("Failed to call " + methodName + ": it takes no parameter");
+                return null;
+            }
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
             return StartCoroutine((IEnumerator)EngineLoop.Invoke(m, this, args));
         }
