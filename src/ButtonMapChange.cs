@@ -8,10 +8,10 @@ public class ButtonMapChange : MonoBehaviour
 
     void Start()
     {
-        GetComponent<Button>().onClick.AddListener(() => { DoIt(); });
+        GetComponent<Button>().onClick.AddListener(() => { ChangeMap(); });
     }
 
-    void DoIt()
+    void ChangeMap()
     {
         // index is an offset, so 1 advances to the next map. Progress is saved to the loaded slot
         // before the scene changes.

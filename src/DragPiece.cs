@@ -153,21 +153,21 @@ public class DragPiece : MonoBehaviour
     /// </summary>
     IEnumerator DragTarget()
     {
-        Rigidbody2D _body = springJoint.connectedBody;
+        Rigidbody2D body = springJoint.connectedBody;
 
         //Target(Single piece)
-        Piece targetPiece = _body.GetComponent<Piece>();
+        Piece targetPiece = body.GetComponent<Piece>();
         targetPiece.StartDrag();
 
         // Read once, so a change to oneByOne during a drag has no effect until the next one.
         bool checkOneByOne = targetPiece.oneByOne;
         // The piece's own drag values are saved so they can be restored after the temporary jDrag
         // and jAngularDrag.
-        float oldDrag = _body.drag;
-        float oldAngularDrag = _body.angularDrag;
+        float oldDrag = body.drag;
+        float oldAngularDrag = body.angularDrag;
 
-        _body.drag = jDrag;
-        _body.angularDrag = jAngularDrag;
+        body.drag = jDrag;
+        body.angularDrag = jAngularDrag;
 
         Ray ray;
 

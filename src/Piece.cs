@@ -55,7 +55,7 @@ public class Piece : MonoBehaviour {
 			connected = false;
 			connectedSlot.Disconnect();
 			connectedSlot = null;
-			ScoreManager.instance.UnderscorePiece(gotRight);
+			ScoreManager.instance.UnscorePiece(gotRight);
 			gotRight = false;
 		}
 

@@ -48,10 +48,10 @@ public class RotatePiece : MonoBehaviour {
 		float counter = 0;
 
 		// Obtém o atual valor de angulação do objeto atual
-		Vector3 initialQuat = transform.rotation.eulerAngles;
+		Vector3 initialAngles = transform.rotation.eulerAngles;
 		
 		// Realiza o cálculo de angulação final a partir da atual angulação do objeto + 90 graus fixos
-		Vector3 finalQuat = initialQuat + new Vector3(0,0,90);
+		Vector3 finalAngles = initialAngles + new Vector3(0,0,90);
 		
 		// Efetua o som de giro do bloco
 		SoundObject.instance.PlaySound(clip1);
@@ -59,13 +59,13 @@ public class RotatePiece : MonoBehaviour {
 		// Efetua a rotação do objeto em até 90 graus
 		while(counter < timer){
 			// Euler angles are lerped so the turn stays exactly 90 degrees about Z.
-			transform.rotation = Quaternion.Euler(Vector3.Lerp(initialQuat, finalQuat, counter/timer));
+			transform.rotation = Quaternion.Euler(Vector3.Lerp(initialAngles, finalAngles, counter/timer));
 			counter += Time.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
 
 		// Posiciona o objeto rotacionado, em sua nova posição
-		transform.rotation = Quaternion.Euler(finalQuat);
+		transform.rotation = Quaternion.Euler(finalAngles);
 
 		// Caso a etapa da animação de girar esteja concluída, permite que o jogador continue sua navegação
 		rotating = false;
@@ -78,7 +78,7 @@ public class RotatePiece : MonoBehaviour {
 				gotRight = true;
 			}
 		}else if(gotRight){
-			ScoreManager.instance.UnderscorePiece(true);
+			ScoreManager.instance.UnscorePiece(true);
 			gotRight = false;
 		}
 		

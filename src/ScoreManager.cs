@@ -45,7 +45,7 @@ public class ScoreManager : MonoBehaviour {
 		}
 	}
 
-	public void UnderscorePiece(bool right){
+	public void UnscorePiece(bool right){
 		if(right) score--;
 	}
 }
