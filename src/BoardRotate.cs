@@ -61,7 +61,7 @@ public class BoardRotate : MonoBehaviour {
 		}
 
 		// Calcula o raio de vetor a partir do ponto de toque
-		RaycastHit2D[] raycast =  Physics2D.RaycastAll( (Vector2)Camera.main.ScreenPointToRay(inputPosition).origin, (Vector2)Vector2.zero, 10);
+		RaycastHit2D[] raycast =  Physics2D.RaycastAll( (Vector2)Camera.main.ScreenPointToRay(inputPosition).origin, Vector2.zero, 10);
 
 		// Verifica se o raio foi lançado corretamente e se existe algum objeto no meio da colisão
 		if(raycast.Length<=0) return;

@@ -109,7 +109,7 @@ public class BoardSlideFit : MonoBehaviour {
 		}
 
 		// Calcula o vetor do raio a partir do ponto onde o jogador clicou com o mouse sobre a peça
-		RaycastHit2D[] raycast =  Physics2D.RaycastAll( (Vector2)Camera.main.ScreenPointToRay(Input.mousePosition).origin, (Vector2)Vector2.zero, 10);
+		RaycastHit2D[] raycast =  Physics2D.RaycastAll( (Vector2)Camera.main.ScreenPointToRay(Input.mousePosition).origin, Vector2.zero, 10);
 		
 		// Retorna se o numero de Rays ou feixes de luz que atingiram objetos existentes a frente
 		if(raycast.Length<=0) return;
@@ -215,11 +215,8 @@ public class BoardSlideFit : MonoBehaviour {
 		rows[slotPiece.row].pieces[slotPiece.col] = hit;
 		rows[newR].pieces[newC] = slotPiece;
 		
-		int newRow = slotPiece.row;
-		int newCol = slotPiece.col;
-		
-		hit.row = newRow;
-		hit.col = newCol;
+		hit.row = slotPiece.row;
+		hit.col = slotPiece.col;
 		
 		slotPiece.row = newR;
 		slotPiece.col = newC;

@@ -34,7 +34,7 @@ public class ButtonGameSettingsSounds : MonoBehaviour
             index = 0;
         }
 
-        isDaltonismModeOn = (index == 0) ? false : true;
+        isDaltonismModeOn = index != 0;
         // Must be saved before ChangeMode, which reads the value back from PlayerPrefs.
         PlayerPrefs.SetInt("DaltonismIndex", index);
 
@@ -63,7 +63,7 @@ public class ButtonGameSettingsSounds : MonoBehaviour
             PlayerPrefs.SetInt("DaltonismIndex", 0);
         }
 
-        isDaltonismModeOn = (index == 0) ? false : true;
+        isDaltonismModeOn = index != 0;
         daltonismImage.sprite = (isDaltonismModeOn) ? daltOnSprite : daltOffSprite;
     }
 

@@ -58,7 +58,7 @@ public class RandomizePieces : MonoBehaviour {
 
 		int piecesPerColumn = children / columnTotal;
 		// Rows are spread evenly over positionYRange; one row per column stands at positionYRange.x.
-		float distanceY = (piecesPerColumn > 1) ? (float)(positionYRange.y-positionYRange.x) / (float)(piecesPerColumn-1) : 0;
+		float distanceY = (piecesPerColumn > 1) ? (positionYRange.y-positionYRange.x) / (piecesPerColumn-1) : 0;
 
 		int rowCount = 0;
 		int columnCount = 0;
@@ -72,10 +72,10 @@ public class RandomizePieces : MonoBehaviour {
 			// Tangram uses two columns placed at the midpoint of each side's pair of X values.
 			if(tangram){
 				if(columnCount == 0){
-					positionX = ((float)colunasEsquerda.x + (float)colunasEsquerda.y) / 2f; 
+					positionX = (colunasEsquerda.x + colunasEsquerda.y) / 2f; 
 				}
 				else if(columnCount == 1){
-					positionX = ((float)colunasDireita.x + (float)colunasDireita.y) / 2f; 
+					positionX = (colunasDireita.x + colunasDireita.y) / 2f; 
 				}
 			}
 			else{
@@ -97,8 +97,7 @@ public class RandomizePieces : MonoBehaviour {
 				}
 			}
 
-			float positionY = 0;
-			positionY = positionYRange.x + (rowCount * distanceY);
+			float positionY = positionYRange.x + (rowCount * distanceY);
 
 			allPositions.Add(new Vector2(positionX, positionY));
 

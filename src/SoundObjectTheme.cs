@@ -7,7 +7,7 @@ public class SoundObjectTheme : MonoBehaviour
 
     void Start()
     {
-        intro.     Play();
+        intro.Play();
         // The loop source starts exactly when the intro clip finishes.
         loop.PlayDelayed(intro.clip.length);
     }
